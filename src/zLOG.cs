@@ -218,7 +218,7 @@ public class zLOG
 
     public void WriteByteLog(string title1, string title2, byte[] content)
     {
-        string log = $"[{DateTime.Now:HH:mm:ss.fff}] [{title1}]→[{title2}] {content}";
+        string log = $"[{DateTime.Now:HH:mm:ss.fff}] [{title1}]→[{title2}] {BitConverter.ToString(content)}";
 
         logger(log, (int)LogTo.both);
     }

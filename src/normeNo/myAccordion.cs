@@ -220,9 +220,10 @@ namespace normeNo
                     }
                     else
                     {
-                        // Otherwise the area grows or shrinks so that it ends exactly at its
-                        // limit.
+                        // Otherwise the lowest expanded area grows or shrinks so that it ends
+                        // exactly at its limit, and the areas above it keep their heights.
                         container.Height = top - container.Top;
+                        break;
                     }
                 }
             }

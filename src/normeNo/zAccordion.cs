@@ -121,6 +121,10 @@ namespace normeNo
                 int nHeight = hMouseDown + (e.Location.Y - yMouseDown);
                 int nHeightNext = hSum - nHeight;
 
+                // The one that shrinks is set first, so that the containers below never pass the
+                // bottom in between and the last one is not cut.
+                if(nHeight > container.Height)
+                    nextCntr.Height = nHeightNext;
                 container.Height = nHeight;
                 nextCntr.Height = nHeightNext;
 
@@ -223,7 +227,12 @@ namespace normeNo
                         container.OwnerElement.Expanded = false;
                     }
                     else
+                    {
+                        // Only the lowest expanded container is stretched; the ones above it keep
+                        // their heights.
                         container.Height = hLimit - container.Top;
+                        break;
+                    }
                 }
             }
 
