@@ -117,8 +117,8 @@ namespace normeNo
                 int hSum = container.Height + nextCntr.Height;
 
                 // Height follows the mouse offset from the press point, e.g. 200 at press and 15
-                // px down gives 215.
-                int nHeight = hMouseDown + (e.Location.Y - yMouseDown);
+                // px down gives 215, kept between 0 and hSum so neither height goes negative.
+                int nHeight = Math.Max(0, Math.Min(hSum, hMouseDown + (e.Location.Y - yMouseDown)));
                 int nHeightNext = hSum - nHeight;
 
                 // The one that shrinks is set first, so that the containers below never pass the
@@ -132,7 +132,10 @@ namespace normeNo
                 // A container pushed below the client area is collapsed rather than left
                 // off-screen.
                 if(lastCntr.Top > client_Height)
+                {
+                    lastCntr.Top = client_Height;
                     lastCntr.OwnerElement.Expanded = false;
+                }
                 if(lastCntr.Bottom > client_Height)
                     lastCntr.Height = client_Height - lastCntr.Top;
                 Refresh();
