@@ -155,7 +155,7 @@ namespace normeNo
             // Must run after layout has placed the first container, because element_Height is
             // derived from this value.
             container1_Top = containers.FirstOrDefault().Top;
-    }
+        }
 
         private void Accordion_ClientSizeChanged(object sender, EventArgs e)
         {
@@ -170,7 +170,7 @@ namespace normeNo
                 int ln = 0;
                 while (enumContainer.MoveNext())
                 {
-                    if ((enumContainer.Current.OwnerElement as AccordionControlElementBase).Expanded)
+                    if (enumContainer.Current.OwnerElement.Expanded)
                     {
                         AccordionContentContainer container1 = enumContainer.Current;
                         container1.Height = client_Height - container1.Top - element_Height * ln;
@@ -206,7 +206,7 @@ namespace normeNo
             for (int ln = containers_Count - 1; ln > 0; ln--)
             {
                 AccordionContentContainer container = containers.ElementAt(ln);
-                if ((container.OwnerElement as AccordionControlElementBase).Expanded)
+                if (container.OwnerElement.Expanded)
                 {
                     // Lowest top this area may have while still leaving one header row for each
                     // section below it: client 600, element 32, four containers and ln = 1 give
@@ -216,7 +216,7 @@ namespace normeNo
                     if (container.Top > top)
                     {
                         container.Top = top;
-                        (container.OwnerElement as AccordionControlElementBase).Expanded = false;
+                        container.OwnerElement.Expanded = false;
                     }
                     else
                     {
@@ -228,7 +228,7 @@ namespace normeNo
                 }
             }
             AccordionContentContainer container1 = containers.ElementAt(0);
-            if ((container1.OwnerElement as AccordionControlElementBase).Expanded)
+            if (container1.OwnerElement.Expanded)
             {
                 int top = client_Height - element_Height * (containers_Count - 1);
                 // The first area is only reduced when it overlaps the header rows of the sections
