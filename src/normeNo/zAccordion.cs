@@ -111,8 +111,7 @@ namespace normeNo
             {
                 // The splitter drags the border shared with the following container, so their
                 // combined height stays at hSum.
-                var ctnrs = containers.ToList();
-                int index = ctnrs.IndexOf(container);
+                int index = containers.ToList().IndexOf(container);
                 var nextCntr = containers.ElementAtOrDefault(index + 1);
                 int hSum = container.Height + nextCntr.Height;
 
@@ -254,7 +253,7 @@ namespace normeNo
 
         private IEnumerable<AccordionContentContainer> GetContainers()
         {
-            var ctnr = new List<AccordionContentContainer>(); ;
+            var ctnr = new List<AccordionContentContainer>();
 
             foreach(var item in Controls)
                 if(item is AccordionContentContainer container)
