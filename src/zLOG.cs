@@ -134,13 +134,12 @@ public class zLOG
         dlg.Hide();
     }
 
-    private void logger(string log, int logto)
+    private void logger(string log, LogTo logto)
     {
         bool doConsole = false;
         bool doView = false;
 
-        // The int is cast to LogTo, so a value outside 0-3 matches no case and nothing is written.
-        switch ((LogTo)logto)
+        switch (logto)
         {
             case LogTo.none:
                 break;
@@ -179,13 +178,13 @@ public class zLOG
         // title in brackets, then content as text.
         string log = $"[{DateTime.Now:HH:mm:ss.fff}] [{title}] {content}";
 
-        logger(log, (int)LogTo.both);
+        logger(log, LogTo.both);
     }
     public void WriteLog<T>(string title1, string title2, T content)
     {
         string log = $"[{DateTime.Now:HH:mm:ss.fff}] [{title1}]→[{title2}] {content}";
 
-        logger(log, (int)LogTo.both);
+        logger(log, LogTo.both);
     }
     /// <summary>
     /// A string content selects this non-generic overload over the generic one, so its leading and
@@ -195,32 +194,32 @@ public class zLOG
     {
         string log = $"[{DateTime.Now:HH:mm:ss.fff}] [{title1}]→[{title2}] {content.Trim()}";
 
-        logger(log, (int)LogTo.both);
+        logger(log, LogTo.both);
     }
     public void WriteLog(string title1, string title2, int content1, string content2)
     {
         string log = $"[{DateTime.Now:HH:mm:ss.fff}] [{title1}]→[{title2}] {content1} → {content2}";
 
-        logger(log, (int)LogTo.both);
+        logger(log, LogTo.both);
     }
     public void WriteLog(string title1, string title2, System.Net.IPAddress content1, int content2)
     {
         string log = $"[{DateTime.Now:HH:mm:ss.fff}] [{title1}]→[{title2}] {content1}:{content2}";
 
-        logger(log, (int)LogTo.both);
+        logger(log, LogTo.both);
     }
     public void WriteLog<T>(string title1, string title2, System.Net.IPAddress content1, int content2, T content3)
     {
         string log = $"[{DateTime.Now:HH:mm:ss.fff}] [{title1}]→[{title2}] {content1}:{content2} → {content3}";
 
-        logger(log, (int)LogTo.both);
+        logger(log, LogTo.both);
     }
 
     public void WriteByteLog(string title1, string title2, byte[] content)
     {
         string log = $"[{DateTime.Now:HH:mm:ss.fff}] [{title1}]→[{title2}] {BitConverter.ToString(content)}";
 
-        logger(log, (int)LogTo.both);
+        logger(log, LogTo.both);
     }
 
     /// <summary>
